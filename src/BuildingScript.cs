@@ -28,6 +28,7 @@ public class BuildingScript : MonoBehaviour {
 	}
 
 	void Selected () {
+		bool wasSelected = selected;
 
 		if(TileScript.selectedTile != null) {
 
@@ -38,13 +39,13 @@ public class BuildingScript : MonoBehaviour {
 		
 		if (selected) {
 			ActionMenuScript.current.MoveMenu(false);
-		} else {
+		} else if (wasSelected) {
 			ActionMenuScript.current.MoveMenu(true);
 		}
 	}
 
 	// Update is called once per frame
 	void Update () {
-		
+		Selected ();
 	}
 }

@@ -98,12 +98,15 @@ public class UnitScript : MonoBehaviour {
 	}
 
 		void Selected () {
+				bool wasSelected = selected;
 
 				selected = TileScript.selectedq == q && TileScript.selectedr == r;
 		
+				// Hides only in the frame this unit stops being selected, so it does not undo
+				// another's showing.
 				if (selected) {
 						ActionMenuScript.current.MoveMenu (false);
-				} else {
+				} else if (wasSelected) {
 						ActionMenuScript.current.MoveMenu (true);
 				}
 		}

@@ -65,6 +65,19 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void TheActionMenuIsShownWhileTheSelectedTileHoldsAUnitOrAnHeadquarters () {
+		BuildGame ();
+		Click (0, 0, 0);
+		Assert.Equal (Levels.menuSpot.y - 3, ActionMenuScript.current.transform.position.y);
+		Click (0, -1, 0);
+		Assert.True (Levels.MenuShown);
+		Click (0, 2, 0);
+		Assert.True (Levels.MenuShown);
+		Click (0, 0, 0);
+		Assert.False (Levels.MenuShown);
+	}
+
+	[Fact]
 	public void AnAllyUnitMovesOnceOntoAnEmptyTileWithinItsDistance () {
 		BuildGame ();
 		Act (-1, 1, 1, 1);
