@@ -52,7 +52,7 @@ public static class Levels {
 		GameObject map = new GameObject ("Map");
 		Set (map.AddComponent<HexMap> (), "selectedTile", marker);
 		map.AddComponent<TurnControl> ();
-		map.AddComponent<ObjectPool> ();
+		Set (map.AddComponent<ObjectPool> (), "pooledPrefabs", new GameObject[] { Prefab ("Tile"), Prefab ("Unit") });
 		GameObject menu = new GameObject ("ActionMenu");
 		menu.transform.position = menuSpot;
 		menu.AddComponent<ActionMenuScript> ();

@@ -6,6 +6,9 @@ public class ObjectPool : MonoBehaviour {
 
 		[SerializeField]
 		private int poolAmount = 5;
+		// One prefab per SpriteType, indexed as pooledObjects is.
+		[SerializeField]
+		private GameObject[] pooledPrefabs;
 		private List<GameObject>[] pooledObjects;
 
 		void Awake(){
@@ -19,6 +22,9 @@ public class ObjectPool : MonoBehaviour {
 				}
 
 				for (int i = 0; i < poolAmount; i++) {
+						for (int spriteType = 0; spriteType < pooledObjects.Length; spriteType++) {
+								AddToPool (pooledPrefabs [spriteType], spriteType);
+						}
 				}
 		}
 

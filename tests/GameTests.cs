@@ -131,4 +131,21 @@ public class GameTests {
 		Act (0, 0, 1, 1);
 		Assert.Equal (TileContent.Player, Tile (1, 1).tileContent);
 	}
+
+	[Fact]
+	public void ThePoolHandsOutItsInactiveCopiesOfATypeUntilAllAreInUse () {
+		BuildGame ();
+		int unit = (int)SpriteType.Unit;
+		GameObject first = ObjectPool.current.GetPooledObject (unit);
+		Assert.Equal ("Unit(Clone)", first.name);
+		Assert.False (first.activeInHierarchy);
+		first.SetActive (true);
+		Assert.NotSame (first, ObjectPool.current.GetPooledObject (unit));
+
+		for (int i = 1; i < 5; i++) {
+			ObjectPool.current.GetPooledObject (unit).SetActive (true);
+		}
+		Assert.Null (ObjectPool.current.GetPooledObject (unit));
+		Assert.NotNull (ObjectPool.current.GetPooledObject ((int)SpriteType.Tile));
+	}
 }
