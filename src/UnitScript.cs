@@ -178,6 +178,9 @@ public class UnitScript : MonoBehaviour {
 		}
 
 		void Dead () {
+				// Frees its tile, so it can be entered and is not attacked again.
+				onTile.tileContent = TileContent.None;
+				onTile.unitOnTile = null;
 				StartCoroutine ("FadeOut");
 		}
 

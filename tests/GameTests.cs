@@ -113,6 +113,8 @@ public class GameTests {
 		Assert.True (enemySoldier.gameObject.activeInHierarchy);
 		Act (0, 1, 1, 0);
 		Assert.False (enemySoldier.gameObject.activeInHierarchy);
+		Assert.Equal (TileContent.None, Tile (1, 0).tileContent);
+		Assert.Null (Tile (1, 0).unitOnTile);
 	}
 
 	[Fact]
