@@ -60,8 +60,8 @@ public class HexMap : MonoBehaviour {
 		}
 
 		/// <summary>
-		/// Unlike ClearNeighbor, every neighbour must exist here or the lookup throws
-		/// KeyNotFoundException.
+		/// Fogs the tile at (q, r) and its six axial neighbours; as in ClearNeighbor, neighbours
+		/// off the map are skipped via the missing key.
 		/// </summary>
 		public void Refog(int q, int r) {
 				
@@ -69,8 +69,12 @@ public class HexMap : MonoBehaviour {
 				{{q + 1, r}, {q + 1, r - 1}, {q, r - 1}, {q - 1, r}, {q - 1, r + 1}, {q , r + 1}};
 
 				for(int i = 0; i < clearArray.GetLength(0); i++) {
-						TileScript selectedTile = tilesContent[clearArray [i, 0] + " " + clearArray[i, 1]].GetComponent<TileScript> ();
-						selectedTile.FogTile ();
+						try {
+								TileScript selectedTile = tilesContent[clearArray [i, 0] + " " + clearArray[i, 1]].GetComponent<TileScript> ();
+								selectedTile.FogTile ();
+						} catch(System.Collections.Generic.KeyNotFoundException) {
+								continue;
+						}
 				}
 				
 				tilesContent[q + " " + r].GetComponent<TileScript> ().FogTile ();

@@ -51,7 +51,7 @@ public class GameTests {
 		Assert.True (Fog (-2, 0) < 0.05f && Fog (-1, -1) < 0.05f && Fog (-2, 1) < 0.05f);
 		Assert.Equal (0.75f, Fog (2, -2));
 
-		HexMap.current.Refog (-1, 0);
+		HexMap.current.Refog (-2, 0);
 		Engine.Run (1);
 		Assert.True (Fog (-1, 0) > 0.7f && Fog (-2, 0) > 0.7f);
 	}
