@@ -16,8 +16,6 @@ public class BuildingScript : MonoBehaviour {
 				}
 		string key = q + " " + r;
 
-		// Tiles reset tileContent to None in their own Start, so this mark holds only if this
-		// Start runs after the tile's.
 		if(alliance == Alliance.Ally) {
 				HexMap.current.GetTilesContent[key].GetComponent<TileScript>().tileContent = TileContent.PlayerHQ;
 		}

@@ -28,13 +28,16 @@ public int r;
 	bool fadingIn;
 
 	Vector2 hexPosition;
+
+	void Awake () {
+		// Reset before any Start, so the units and buildings that mark this tile in their Start
+		// keep their mark.
+		tileContent = TileContent.None;
+	}
+
 	// Use this for initialization
 	void Start () {
 		hexPosition = new Vector2 (q, r);
-
-		// Overwrites whatever content was set before this Start ran, so other scripts must set
-		// tileContent afterwards.
-		tileContent = TileContent.None;
 	}
 
 	// Update is called once per frame

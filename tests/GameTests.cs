@@ -54,6 +54,16 @@ public class GameTests {
 		HexMap.current.Refog (-2, 0);
 		Engine.Run (1);
 		Assert.True (Fog (-1, 0) > 0.7f && Fog (-2, 0) > 0.7f);
+
+		// An HQ whose Start runs before the Start of its tile keeps its mark.
+		Levels.Build (2);
+		new GameObject ("Late HQ").AddComponent<BuildingScript> ().q = 3;
+		GameObject tile = new GameObject ("3 0");
+		tile.transform.parent = GameObject.Find ("Tiles").transform;
+		tile.AddComponent<Renderer> ();
+		tile.AddComponent<TileScript> ().q = 3;
+		Engine.Run (1);
+		Assert.Equal (TileContent.PlayerHQ, Tile (3, 0).tileContent);
 	}
 
 	[Fact]
