@@ -47,8 +47,8 @@ public class HexMap : MonoBehaviour {
 
 				for(int i = 0; i < clearArray.GetLength(0); i++) {
 						try {
-								TileScript selectedTile = tilesContent[clearArray [i, 0] + " " + clearArray[i, 1]].GetComponent<TileScript> ();
-								selectedTile.ClearTile ();
+								TileScript neighborTile = tilesContent[clearArray [i, 0] + " " + clearArray[i, 1]].GetComponent<TileScript> ();
+								neighborTile.ClearTile ();
 
 						} catch(System.Collections.Generic.KeyNotFoundException) {
 								continue;
@@ -70,8 +70,8 @@ public class HexMap : MonoBehaviour {
 
 				for(int i = 0; i < clearArray.GetLength(0); i++) {
 						try {
-								TileScript selectedTile = tilesContent[clearArray [i, 0] + " " + clearArray[i, 1]].GetComponent<TileScript> ();
-								selectedTile.FogTile ();
+								TileScript neighborTile = tilesContent[clearArray [i, 0] + " " + clearArray[i, 1]].GetComponent<TileScript> ();
+								neighborTile.FogTile ();
 						} catch(System.Collections.Generic.KeyNotFoundException) {
 								continue;
 						}
