@@ -62,9 +62,9 @@ public int r;
 		}
 
 IEnumerator FadeIn () {
-	float color = this.GetComponent<Renderer> ().material.color.a;
+	float alpha = this.GetComponent<Renderer> ().material.color.a;
 				// Raises alpha by 0.025 per frame up to 0.75, e.g. from 0 it takes 30 frames.
-				for (float x = color; x < 0.75f; x += 0.025f) {
+				for (float x = alpha; x < 0.75f; x += 0.025f) {
 						Color tempColor = this.GetComponent<Renderer> ().material.color;
 						tempColor.a = x;
 						this.GetComponent<Renderer> ().material.color = tempColor;
@@ -77,11 +77,11 @@ IEnumerator FadeIn () {
 }
 
 IEnumerator FadeOut () {
-				float color = this.GetComponent<Renderer> ().material.color.a;
+				float alpha = this.GetComponent<Renderer> ().material.color.a;
 				// fadingIn is true only across a FadeIn yield, so a fade-out started during a
 				// fade-in does nothing.
 				if (!fadingIn) {
-						for (float x = color; x >= 0; x -= 0.025f) {
+						for (float x = alpha; x >= 0; x -= 0.025f) {
 								Color tempColor = this.GetComponent<Renderer> ().material.color;
 								tempColor.a = x;
 								this.GetComponent<Renderer> ().material.color = tempColor;

@@ -185,9 +185,9 @@ public class UnitScript : MonoBehaviour {
 		}
 
 		IEnumerator FadeOut() {
-			float color = this.GetComponent<Renderer> ().material.color.a;
+			float alpha = this.GetComponent<Renderer> ().material.color.a;
 
-			for (float x = color; x >= 0; x -= 0.025f) {
+			for (float x = alpha; x >= 0; x -= 0.025f) {
 					Color tempColor = this.GetComponent<Renderer> ().material.color;
 					tempColor.a = x;
 					this.GetComponent<Renderer> ().material.color = tempColor;
