@@ -139,8 +139,6 @@ public class TurnControl : MonoBehaviour {
 		void EnemyAuto() {
 				// Spends one enemy action per active enemy unit, which empties the enemy turn.
 				for (int i = 0; i < activeEnemyUnit; i++) {
-						UnitScript unit = enemyUnits[i];
-
 			ReduceTurn(Alliance.Enemy);
 				}
 				redundancyControl = false;
